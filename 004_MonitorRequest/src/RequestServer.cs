@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+
+namespace MonitorRequest
+{
+    /// <summary>
+    /// Clients get a remoting proxy, so every abstract call crosses the TCP channel.
+    /// </summary>
+    public abstract class RequestServer : MarshalByRefObject
+    {
+        public const int ServicePort = 8085;
+        public const string ServiceName = "ProcessMonitor";
+
+        private static RequestServer proxy;
+
+        public abstract long ERPRequest(long partNumber, int quantity, string billingAddress);
+        public abstract string InventoryRequest(long orderNumber, int quantity, long partNumber);
+        public abstract string ShippingRequest(long orderNumber, string availabilityDate, string shippingAddress);
+
+        public static RequestServer Proxy
+        {
+            get {
+                // The null check is unsynchronized; concurrent first calls can each register a
+                // channel, and registering a second TCP channel can throw.
+                if (proxy == null) {
+                    TcpChannel channel = new TcpChannel();
+                    ChannelServices.RegisterChannel(channel);
+                    // The URI is built from ServicePort and a literal "ProcessMonitor", not
+                    // ServiceName, so changing ServiceName alone leaves clients pointing at the
+                    // old endpoint.
+                    proxy = (RequestServer)Activator.GetObject(typeof(RequestServer), "tcp://localhost:" + ServicePort + "/ProcessMonitor");
+                }
+
+                return proxy;
+            }
+        }
+    }
+}
