@@ -12,7 +12,7 @@ using System.Xml.Schema;
 using TorteRo;
 class Application
 {
-    public void Main(string[] args)
+    public static void Main(string[] args)
     {
         // Throws when no ticker argument is given.
         string ticker = args[0];

@@ -1,6 +1,6 @@
 namespace WebFileUtil
 {
-    using WebFileUtil.localhost;
+    using global::WebFileUtil.localhost;
     using System;
 
     /// <summary>
