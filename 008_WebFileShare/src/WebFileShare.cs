@@ -49,17 +49,17 @@ namespace WebFileShare
 		[WebMethod]
 		public string[] ListFiles()
 		{
-			// Returns full paths such as "c:\Public\a.txt", not bare names.
-			return Directory.GetFiles("c:\\Public");
+			// Returns full paths such as "/Public/a.txt", not bare names.
+			return Directory.GetFiles("/Public");
 		}
 
 		[WebMethod]
 		public WebFile GetFile(string fileName)
 		{
 			WebFile fileStructure = new WebFile();
-			// Path.GetFileName drops any directory part, so the lookup stays inside c:\Public;
-			// "sub\a.txt" opens c:\Public\a.txt.
-			string fullPath = "c:\\Public\\" + Path.GetFileName(fileName);
+			// Path.GetFileName drops any directory part, so the lookup stays inside /Public;
+			// "sub/a.txt" opens /Public/a.txt.
+			string fullPath = "/Public/" + Path.GetFileName(fileName);
 
 			// Name keeps the caller's string exactly as given, including any directory part that
 			// was dropped from the lookup.

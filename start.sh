@@ -1,0 +1,29 @@
+#!/usr/bin/env bash
+# Starts the back end on this machine: Xvfb :99 when DISPLAY is unset (005's MessageBox needs a
+# display), fastcgi-mono-server4 with the web services and nginx on 127.0.0.1:80 in front of it.
+# Runs until it is stopped (Ctrl-C or a signal), then stops what it started, by pid.
+set -u
+root=$(cd "$(dirname "$0")" && pwd)
+run=$(mktemp -d)
+pids=()
+
+stop() {
+	kill "${pids[@]}" 2>/dev/null
+	wait
+	rm -rf "$run"
+	exit 0
+}
+trap stop INT TERM
+
+if [ -z "${DISPLAY:-}" ]; then
+	Xvfb :99 -screen 0 1024x768x24 -nolisten tcp &
+	pids+=($!)
+	export DISPLAY=:99
+fi
+
+fastcgi-mono-server4 /applications=/Ixronor:$root/001_Ixronor/src,/MyPrimeFactors:$root/005_MyPrimeFactors/src,/WebFileShare:$root/008_WebFileShare/src /socket=tcp:127.0.0.1:9000 &
+pids+=($!)
+nginx -p "$run" -c "$root/nginx.conf" &
+pids+=($!)
+
+wait

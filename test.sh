@@ -1,0 +1,97 @@
+#!/usr/bin/env bash
+# Builds Backend.slnx, starts ./start.sh, puts files of its own into /Public, runs the parts the
+# way their users run them, stops the servers it started and prints "N passed, N failed" last.
+set -u
+root=$(cd "$(dirname "$0")" && pwd)
+cd "$root"
+dotnet build Backend.slnx -nologo -v q || exit 1
+
+tmp=$(mktemp -d)
+./start.sh > "$tmp/start.log" 2>&1 &
+started=$!
+export DISPLAY=${DISPLAY:-:99}
+share=/Public
+cleanup() {
+	kill "$started" 2>/dev/null
+	wait "$started"
+	rm -rf "$tmp" "$share/test-a.txt" "$share/test-b.bin" "$share/test-docs"
+}
+trap cleanup EXIT
+
+for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/WebDirectory.asmx; do
+	for i in $(seq 120); do
+		[ "$(curl -s -o /dev/null -w '%{http_code}' "http://localhost/$app?wsdl")" = 200 ] && break
+		sleep 1
+	done
+done
+
+mkdir -p "$share/test-docs"
+echo "first test file" > "$share/test-a.txt"
+head -c 3000 /dev/urandom > "$share/test-b.bin"
+echo "second test file" > "$share/test-docs/b.txt"
+touch -d '2021-03-04 05:06:07' "$share/test-b.bin"
+
+passed=0
+failed=0
+check() {
+	local name=$1
+	shift
+	if "$@"; then
+		passed=$((passed + 1))
+		echo "ok   $name"
+	else
+		failed=$((failed + 1))
+		echo "FAIL $name"
+	fi
+}
+
+# 003 -> 001
+check "003 TorteRo MSFT prints the quote of 001" [ "$(mono 003_TorteRo/src/bin/TorteRo.exe MSFT)" = "MSFT = 0" ]
+
+# 005: the rules of GetPrimeFactors over SOAP
+factors() {
+	curl -s -m 100 -H 'Content-Type: text/xml; charset=utf-8' \
+		-H 'SOAPAction: "http://microsoft.com/webservices/GetPrimeFactors"' \
+		--data "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><GetPrimeFactors xmlns=\"http://microsoft.com/webservices/\"><n>$1</n></GetPrimeFactors></soap:Body></soap:Envelope>" \
+		http://localhost/MyPrimeFactors/PrimeFactors.asmx |
+		sed -n 's:.*<GetPrimeFactorsResult>\(.*\)</GetPrimeFactorsResult>.*:\1:p'
+}
+check "005 12 gives 2, 2, 3" [ "$(factors 12)" = "2, 2, 3" ]
+check "005 13 gives 13" [ "$(factors 13)" = "13" ]
+check "005 1 and -1 give 1" [ "$(factors 1) $(factors -1)" = "1 1" ]
+
+# A multiple of 100 (0 too) answers once the MessageBox's OK button is clicked.
+box_answer() {
+	factors "$1" > "$tmp/answer" &
+	local call=$! box=""
+	for i in $(seq 100); do
+		box=$(xdotool search --onlyvisible --name '^MyPrimeFactors Web Service$' 2>/dev/null)
+		[ -n "$box" ] && break
+		sleep 0.2
+	done
+	echo "box=${box:+shown} early=$(cat "$tmp/answer")"
+	xdotool mousemove --window "$(xdotool search --onlyvisible --name '^OK$' | head -1)" 43 11 click 1
+	wait $call
+	echo "answer=$(cat "$tmp/answer")"
+}
+check "005 600 shows the MessageBox, then answers once OK is clicked" \
+	[ "$(box_answer 600 | tr '\n' ' ')" = "box=shown early= answer=2, 2, 2, 3, 5, 5 " ]
+check "005 0 gives Error" [ "$(box_answer 0 | tail -1)" = "answer=Error" ]
+
+# 009 -> 008
+webfile() { mono "$root/009_WebFileUtil/src/bin/WebFileUtil.exe" "$@"; }
+dir=$(webfile DIR)
+count=$(find "$share" -maxdepth 1 -type f | wc -l)
+check "009 DIR lists the share's files and their count" \
+	[ "$(echo "$dir" | grep -c -x -e "$share/test-a.txt" -e "$share/test-b.bin") $(echo "$dir" | tail -1)" = "2 $count file(s) in directory." ]
+(cd "$tmp" && webfile GET test-b.bin copy.bin)
+same_file() { cmp -s "$1" "$2" && [ "$(stat -c %Y "$1")" = "$(stat -c %Y "$2")" ]; }
+check "009 GET name destination writes the same bytes and last-write time" same_file "$share/test-b.bin" "$tmp/copy.bin"
+(cd "$tmp" && webfile GET test-a.txt)
+check "009 GET name writes the file into the current folder" cmp -s "$share/test-a.txt" "$tmp/test-a.txt"
+usage=$(webfile)
+check "009 no arguments print the usage and exit 64" [ $? = 64 -a -n "$(echo "$usage" | grep '^Usage:')" ]
+check "009 an unknown command prints the usage" [ -n "$(webfile PUT test-a.txt | grep '^Usage:')" ]
+
+echo "$passed passed, $failed failed"
+[ "$failed" = 0 ]
