@@ -18,12 +18,18 @@ cleanup() {
 }
 trap cleanup EXIT
 
-for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/WebDirectory.asmx; do
+wait_until() {
 	for i in $(seq 120); do
-		[ "$(curl -s -o /dev/null -w '%{http_code}' "http://localhost/$app?wsdl")" = 200 ] && break
+		"$@" && return
 		sleep 1
 	done
+}
+answers() { [ "$(curl -s -o /dev/null -w '%{http_code}' "http://localhost/$1?wsdl")" = 200 ]; }
+listens() { (exec 3<> "/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/WebDirectory.asmx; do
+	wait_until answers $app
 done
+wait_until listens 8085
 
 mkdir -p "$share/test-docs"
 echo "first test file" > "$share/test-a.txt"
@@ -47,6 +53,17 @@ check() {
 
 # 003 -> 001
 check "003 TorteRo MSFT prints the quote of 001" [ "$(mono 003_TorteRo/src/bin/TorteRo.exe MSFT)" = "MSFT = 0" ]
+
+# 004 through the ProcessMonitor stand-in
+order() { mono 004_MonitorRequest/example/bin/MonitorRequestExample.exe "$@"; }
+first=$(order 42 3 "1 Billing Street" "9 Shipping Road")
+second=$(order 43 1 "2 Billing Street" "8 Shipping Road")
+shipped() { echo "$1" | tail -1 | grep -w -e "$(echo "$1" | head -1)" | grep -q -F "$2"; }
+two_orders() {
+	[ "$(echo "$first" | head -1)" != "$(echo "$second" | head -1)" ] &&
+		shipped "$first" "9 Shipping Road" && shipped "$second" "8 Shipping Road"
+}
+check "004 two orders get their own order numbers and shipping lines" two_orders
 
 # 005: the rules of GetPrimeFactors over SOAP
 factors() {
