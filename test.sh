@@ -30,6 +30,7 @@ for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/We
 	wait_until answers $app
 done
 wait_until listens 8085
+wait_until listens 8086
 
 mkdir -p "$share/test-docs"
 echo "first test file" > "$share/test-a.txt"
@@ -94,6 +95,14 @@ box_answer() {
 check "005 600 shows the MessageBox, then answers once OK is clicked" \
 	[ "$(box_answer 600 | tr '\n' ' ')" = "box=shown early= answer=2, 2, 2, 3, 5, 5 " ]
 check "005 0 gives Error" [ "$(box_answer 0 | tail -1)" = "answer=Error" ]
+
+# 006 through its remoting host
+share_example() { mono 006_SoapFileShare/example/bin/SoapFileShareExample.exe "$@"; }
+check "006 lists the share's top folder" [ "$(share_example "" | grep -c -x -e test-docs -e test-a.txt)" = 2 ]
+check "006 lists a subfolder as paths relative to the share" [ "$(share_example test-docs)" = "test-docs/b.txt" ]
+check "006 refuses .." [ -n "$(share_example .. | grep "lies outside the shared folder")" ]
+check "006 GetFile is refused without licensing information" \
+	[ -n "$(share_example test-docs test-docs/b.txt | grep "licensing information was not included")" ]
 
 # 009 -> 008
 webfile() { mono "$root/009_WebFileUtil/src/bin/WebFileUtil.exe" "$@"; }

@@ -5,7 +5,7 @@ namespace SoapFileShare
 {
 	public class Directory : MarshalByRefObject
 	{
-		private string rootDirectory = @"c:\Public\" ;
+		private string rootDirectory = @"/Public/" ;
 
 		/// <summary>
 		/// The share folder is created on first construction so later listings find it present.
@@ -26,7 +26,7 @@ namespace SoapFileShare
 			for (int i = 0 ; i < returnFiles.Length ; i++)
 			{
 				// Each result starts with rootDirectory, so cutting its length turns
-				// c:\Public\docs\a.txt into docs\a.txt.
+				// /Public/docs/a.txt into docs/a.txt.
 				char [] shortened = new
 							char [returnFiles [i].Length - rootDirectory.Length] ;
 				returnFiles [i].CopyTo (rootDirectory.Length, shortened, 0,
@@ -66,7 +66,7 @@ namespace SoapFileShare
 				root += separator ;
 			string full = Path.GetFullPath (rootDirectory + relativePath) ;
 			// Appending the separator lets the root folder itself pass, while a sibling such as
-			// c:\PublicX\ still fails.
+			// /PublicX/ still fails.
 			if (! (full + separator).StartsWith (root, StringComparison.OrdinalIgnoreCase))
 				throw new UnauthorizedAccessException (
 						"The path '" + relativePath + "' lies outside the shared folder.") ;

@@ -9,7 +9,7 @@ namespace SoapFileShare
 {
 	public class File : MarshalByRefObject
 	{
-		private string rootDirectory = @"c:\Public\" ;
+		private string rootDirectory = @"/Public/" ;
 
 
 		public File ()
@@ -69,7 +69,7 @@ namespace SoapFileShare
 				root += separator ;
 			string full = Path.GetFullPath (rootDirectory + relativePath) ;
 			// Appending the separator to the full path lets the root folder itself pass, while a
-			// sibling such as c:\PublicX\ still fails.
+			// sibling such as /PublicX/ still fails.
 			if (! (full + separator).StartsWith (root, StringComparison.OrdinalIgnoreCase))
 				throw new UnauthorizedAccessException (
 						"The path '" + relativePath + "' lies outside the shared folder.") ;
