@@ -22,7 +22,7 @@ if [ -z "${DISPLAY:-}" ]; then
 	export DISPLAY=:99
 fi
 
-fastcgi-mono-server4 /applications=/Ixronor:$root/001_Ixronor/src,/MyPrimeFactors:$root/005_MyPrimeFactors/src,/WebFileShare:$root/008_WebFileShare/src /socket=tcp:127.0.0.1:9000 &
+fastcgi-mono-server4 /applications=/Ixronor:$root/001_Ixronor/src,/MyPrimeFactors:$root/005_MyPrimeFactors/src,/SoapTrace:$root/007_part/src,/WebFileShare:$root/008_WebFileShare/src /socket=tcp:127.0.0.1:9000 &
 pids+=($!)
 mono "$root/stubs/ProcessMonitor/bin/ProcessMonitor.exe" &
 pids+=($!)

@@ -26,7 +26,7 @@ wait_until() {
 }
 answers() { [ "$(curl -s -o /dev/null -w '%{http_code}' "http://localhost/$1?wsdl")" = 200 ]; }
 listens() { (exec 3<> "/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
-for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/WebDirectory.asmx; do
+for app in Ixronor/service.asmx MyPrimeFactors/PrimeFactors.asmx WebFileShare/WebDirectory.asmx SoapTrace/SoapTraceExample.asmx; do
 	wait_until answers $app
 done
 wait_until listens 8085
@@ -103,6 +103,20 @@ check "006 lists a subfolder as paths relative to the share" [ "$(share_example 
 check "006 refuses .." [ -n "$(share_example .. | grep "lies outside the shared folder")" ]
 check "006 GetFile is refused without licensing information" \
 	[ -n "$(share_example test-docs test-docs/b.txt | grep "licensing information was not included")" ]
+
+# 007: the example's responses in the trace log
+greet() {
+	curl -s -m 60 -H 'Content-Type: text/xml; charset=utf-8' -H 'SOAPAction: "http://tempuri.org/Greet"' \
+		--data "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><Greet xmlns=\"http://tempuri.org/\"><name>$1</name></Greet></soap:Body></soap:Envelope>" \
+		http://localhost/SoapTrace/SoapTraceExample.asmx > /dev/null
+}
+log=/tmp/SoapTrace.log
+before=$(cat "$log" 2>/dev/null | wc -l)
+greet Ada
+greet Bob
+entries=$(tail -n +$((before + 1)) "$log" | grep -A1 '^Response Message Received at .*:$' | grep -o '<GreetResult>[^<]*')
+check "007 two calls append two entries, each with its own response" \
+	[ "$(echo $entries)" = "<GreetResult>Hello, Ada <GreetResult>Hello, Bob" ]
 
 # 009 -> 008
 webfile() { mono "$root/009_WebFileUtil/src/bin/WebFileUtil.exe" "$@"; }
