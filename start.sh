@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the back end on this machine: Xvfb :99 when DISPLAY is unset (005's MessageBox needs a
-# display), fastcgi-mono-server4 with the web services, nginx on 127.0.0.1:80 in front of it and
-# the ProcessMonitor stand-in (stubs/ProcessMonitor) for 004, and 006's remoting host on port 8086.
+# display), fastcgi-mono-server4 with the web services, nginx on 127.0.0.1:80 in front of it,
+# the ProcessMonitor stand-in (stubs/ProcessMonitor) for 004 and 006's remoting host on port 8086.
 # Runs until it is stopped (Ctrl-C or a signal), then stops what it started, by pid.
 set -u
 root=$(cd "$(dirname "$0")" && pwd)

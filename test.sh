@@ -66,12 +66,16 @@ two_orders() {
 }
 check "004 two orders get their own order numbers and shipping lines" two_orders
 
+# soap PATH NAMESPACE METHOD ARGUMENTS: the response to a SOAP 1.1 call of METHOD at http://localhost/PATH
+soap() {
+	curl -s -m 100 -H 'Content-Type: text/xml; charset=utf-8' -H "SOAPAction: \"$2$3\"" \
+		--data "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><$3 xmlns=\"$2\">$4</$3></soap:Body></soap:Envelope>" \
+		"http://localhost/$1"
+}
+
 # 005: the rules of GetPrimeFactors over SOAP
 factors() {
-	curl -s -m 100 -H 'Content-Type: text/xml; charset=utf-8' \
-		-H 'SOAPAction: "http://microsoft.com/webservices/GetPrimeFactors"' \
-		--data "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><GetPrimeFactors xmlns=\"http://microsoft.com/webservices/\"><n>$1</n></GetPrimeFactors></soap:Body></soap:Envelope>" \
-		http://localhost/MyPrimeFactors/PrimeFactors.asmx |
+	soap MyPrimeFactors/PrimeFactors.asmx http://microsoft.com/webservices/ GetPrimeFactors "<n>$1</n>" |
 		sed -n 's:.*<GetPrimeFactorsResult>\(.*\)</GetPrimeFactorsResult>.*:\1:p'
 }
 check "005 12 gives 2, 2, 3" [ "$(factors 12)" = "2, 2, 3" ]
@@ -105,11 +109,7 @@ check "006 GetFile is refused without licensing information" \
 	[ -n "$(share_example test-docs test-docs/b.txt | grep "licensing information was not included")" ]
 
 # 007: the example's responses in the trace log
-greet() {
-	curl -s -m 60 -H 'Content-Type: text/xml; charset=utf-8' -H 'SOAPAction: "http://tempuri.org/Greet"' \
-		--data "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><Greet xmlns=\"http://tempuri.org/\"><name>$1</name></Greet></soap:Body></soap:Envelope>" \
-		http://localhost/SoapTrace/SoapTraceExample.asmx > /dev/null
-}
+greet() { soap SoapTrace/SoapTraceExample.asmx http://tempuri.org/ Greet "<name>$1</name>" > /dev/null; }
 log=/tmp/SoapTrace.log
 before=$(cat "$log" 2>/dev/null | wc -l)
 greet Ada
