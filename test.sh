@@ -14,7 +14,8 @@ share=/Public
 cleanup() {
 	kill "$started" 2>/dev/null
 	wait "$started"
-	rm -rf "$tmp" "$share/test-a.txt" "$share/test-b.bin" "$share/test-docs"
+	chattr -i "$share/test-ro.txt" 2>/dev/null
+	rm -rf "$tmp" "$share/test-a.txt" "$share/test-b.bin" "$share/test-ro.txt" "$share/test-docs"
 }
 trap cleanup EXIT
 
@@ -37,6 +38,10 @@ echo "first test file" > "$share/test-a.txt"
 head -c 3000 /dev/urandom > "$share/test-b.bin"
 echo "second test file" > "$share/test-docs/b.txt"
 touch -d '2021-03-04 05:06:07' "$share/test-b.bin"
+echo "read-only test file" > "$share/test-ro.txt"
+chmod a-w "$share/test-ro.txt"
+# root writes past the mode bits, not past the immutable flag
+chattr +i "$share/test-ro.txt" 2>/dev/null
 
 passed=0
 failed=0
@@ -129,6 +134,8 @@ same_file() { cmp -s "$1" "$2" && [ "$(stat -c %Y "$1")" = "$(stat -c %Y "$2")" 
 check "009 GET name destination writes the same bytes and last-write time" same_file "$share/test-b.bin" "$tmp/copy.bin"
 (cd "$tmp" && webfile GET test-a.txt)
 check "009 GET name writes the file into the current folder" cmp -s "$share/test-a.txt" "$tmp/test-a.txt"
+(cd "$tmp" && webfile GET test-ro.txt 2>/dev/null)
+check "009 GET of a read-only file" cmp -s "$share/test-ro.txt" "$tmp/test-ro.txt"
 usage=$(webfile)
 check "009 no arguments print the usage and exit 64" [ $? = 64 -a -n "$(echo "$usage" | grep '^Usage:')" ]
 check "009 an unknown command prints the usage" [ -n "$(webfile PUT test-a.txt | grep '^Usage:')" ]

@@ -51,7 +51,7 @@ namespace SoapFileShare
 			// is examined.
 			CheckInsideRoot (fileName) ;
 
-			Stream stream = System.IO.File.Open (rootDirectory + fileName, FileMode.Open) ;
+			Stream stream = System.IO.File.Open (rootDirectory + fileName, FileMode.Open, FileAccess.Read, FileShare.Read) ;
 			// The cast to int limits a file to about 2 GB, and the single Read assumes the whole
 			// file arrives at once.
 			byte [] bits = new byte [(int) stream.Length] ;

@@ -65,7 +65,7 @@ namespace WebFileShare
 			// was dropped from the lookup.
 			fileStructure.Name = fileName;
 			
-			using (Stream stream = File.Open(fullPath, FileMode.Open))
+			using (Stream stream = File.Open(fullPath, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
 				// The checked cast throws OverflowException for a length outside the uint range
 				// instead of wrapping to a small size.
