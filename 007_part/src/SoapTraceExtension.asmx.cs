@@ -10,10 +10,11 @@ public class SoapTraceExtension : SoapExtension
     private Stream inboundStream;
     private Stream outboundStream;
     private bool postSerializeHandlers = false;
+    private static readonly object logLock = new object();
 
     public override object GetInitializer(Type type)
     {
-        return typeof(SoapTraceExtension);
+        return Path.Combine(Path.GetTempPath(), type.FullName + ".log");
     }
 
     public override object GetInitializer(LogicalMethodInfo methodInfo, SoapExtensionAttribute attribute)
@@ -65,7 +66,8 @@ public class SoapTraceExtension : SoapExtension
             case SoapMessageStage.AfterSerialize:
                 // The log entry is written before the copy while the buffer still holds the
                 // serialized response, and AppendStream puts the buffer position back afterwards.
-                WriteTraceLogEntry("Response");
+                lock (logLock)
+                    WriteTraceLogEntry("Response");
                 CopyStream(inboundStream, outboundStream);
                 break;
 
