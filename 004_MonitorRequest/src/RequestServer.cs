@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -21,9 +22,9 @@ namespace MonitorRequest
 
         public static RequestServer Proxy
         {
+            // Synchronized, so concurrent first calls register the TCP channel once.
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get {
-                // The null check is unsynchronized; concurrent first calls can each register a
-                // channel, and registering a second TCP channel can throw.
                 if (proxy == null) {
                     TcpChannel channel = new TcpChannel();
                     ChannelServices.RegisterChannel(channel);
