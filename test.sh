@@ -57,11 +57,11 @@ check() {
 	fi
 }
 
-# 003 -> 001
-check "003 TorteRo MSFT prints the quote of 001" [ "$(mono 003_TorteRo/src/bin/TorteRo.exe MSFT)" = "MSFT = 0" ]
+# TorteRo -> Ixronor
+check "TorteRo MSFT prints the quote of Ixronor" [ "$(mono TorteRo/src/bin/TorteRo.exe MSFT)" = "MSFT = 0" ]
 
-# 004 through the ProcessMonitor stand-in
-order() { mono 004_MonitorRequest/example/bin/MonitorRequestExample.exe "$@"; }
+# MonitorRequest through the ProcessMonitor stand-in
+order() { mono MonitorRequest/example/bin/MonitorRequestExample.exe "$@"; }
 first=$(order 42 3 "1 Billing Street" "9 Shipping Road")
 second=$(order 43 1 "2 Billing Street" "8 Shipping Road")
 shipped() { echo "$1" | tail -1 | grep -w -e "$(echo "$1" | head -1)" | grep -q -F "$2"; }
@@ -69,7 +69,7 @@ two_orders() {
 	[ "$(echo "$first" | head -1)" != "$(echo "$second" | head -1)" ] &&
 		shipped "$first" "9 Shipping Road" && shipped "$second" "8 Shipping Road"
 }
-check "004 two orders get their own order numbers and shipping lines" two_orders
+check "MonitorRequest two orders get their own order numbers and shipping lines" two_orders
 
 # soap PATH NAMESPACE METHOD ARGUMENTS: the response to a SOAP 1.1 call of METHOD at http://localhost/PATH
 soap() {
@@ -78,14 +78,14 @@ soap() {
 		"http://localhost/$1"
 }
 
-# 005: the rules of GetPrimeFactors over SOAP
+# MyPrimeFactors: the rules of GetPrimeFactors over SOAP
 factors() {
 	soap MyPrimeFactors/PrimeFactors.asmx http://microsoft.com/webservices/ GetPrimeFactors "<n>$1</n>" |
 		sed -n 's:.*<GetPrimeFactorsResult>\(.*\)</GetPrimeFactorsResult>.*:\1:p'
 }
-check "005 12 gives 2, 2, 3" [ "$(factors 12)" = "2, 2, 3" ]
-check "005 13 gives 13" [ "$(factors 13)" = "13" ]
-check "005 1 and -1 give 1" [ "$(factors 1) $(factors -1)" = "1 1" ]
+check "MyPrimeFactors 12 gives 2, 2, 3" [ "$(factors 12)" = "2, 2, 3" ]
+check "MyPrimeFactors 13 gives 13" [ "$(factors 13)" = "13" ]
+check "MyPrimeFactors 1 and -1 give 1" [ "$(factors 1) $(factors -1)" = "1 1" ]
 
 # A multiple of 100 (0 too) answers once the MessageBox's OK button is clicked.
 box_answer() {
@@ -101,44 +101,44 @@ box_answer() {
 	wait $call
 	echo "answer=$(cat "$tmp/answer")"
 }
-check "005 600 shows the MessageBox, then answers once OK is clicked" \
+check "MyPrimeFactors 600 shows the MessageBox, then answers once OK is clicked" \
 	[ "$(box_answer 600 | tr '\n' ' ')" = "box=shown early= answer=2, 2, 2, 3, 5, 5 " ]
-check "005 0 gives Error" [ "$(box_answer 0 | tail -1)" = "answer=Error" ]
+check "MyPrimeFactors 0 gives Error" [ "$(box_answer 0 | tail -1)" = "answer=Error" ]
 
-# 006 through its remoting host
-share_example() { mono 006_SoapFileShare/example/bin/SoapFileShareExample.exe "$@"; }
-check "006 lists the share's top folder" [ "$(share_example "" | grep -c -x -e test-docs -e test-a.txt)" = 2 ]
-check "006 lists a subfolder as paths relative to the share" [ "$(share_example test-docs)" = "test-docs/b.txt" ]
-check "006 refuses .." [ -n "$(share_example .. | grep "lies outside the shared folder")" ]
-check "006 GetFile is refused without licensing information" \
+# SoapFileShare through its remoting host
+share_example() { mono SoapFileShare/example/bin/SoapFileShareExample.exe "$@"; }
+check "SoapFileShare lists the share's top folder" [ "$(share_example "" | grep -c -x -e test-docs -e test-a.txt)" = 2 ]
+check "SoapFileShare lists a subfolder as paths relative to the share" [ "$(share_example test-docs)" = "test-docs/b.txt" ]
+check "SoapFileShare refuses .." [ -n "$(share_example .. | grep "lies outside the shared folder")" ]
+check "SoapFileShare GetFile is refused without licensing information" \
 	[ -n "$(share_example test-docs test-docs/b.txt | grep "licensing information was not included")" ]
 
-# 007: the example's responses in the trace log
+# SoapTrace: the example's responses in the trace log
 greet() { soap SoapTrace/SoapTraceExample.asmx http://tempuri.org/ Greet "<name>$1</name>" > /dev/null; }
 log=/tmp/SoapTrace.log
 before=$(cat "$log" 2>/dev/null | wc -l)
 greet Ada
 greet Bob
 entries=$(tail -n +$((before + 1)) "$log" | grep -A1 '^Response Message Received at .*:$' | grep -o '<GreetResult>[^<]*')
-check "007 two calls append two entries, each with its own response" \
+check "SoapTrace two calls append two entries, each with its own response" \
 	[ "$(echo $entries)" = "<GreetResult>Hello, Ada <GreetResult>Hello, Bob" ]
 
-# 009 -> 008
-webfile() { mono "$root/009_WebFileUtil/src/bin/WebFileUtil.exe" "$@"; }
+# WebFileUtil -> WebFileShare
+webfile() { mono "$root/WebFileUtil/src/bin/WebFileUtil.exe" "$@"; }
 dir=$(webfile DIR)
 count=$(find "$share" -maxdepth 1 -type f | wc -l)
-check "009 DIR lists the share's files and their count" \
+check "WebFileUtil DIR lists the share's files and their count" \
 	[ "$(echo "$dir" | grep -c -x -e "$share/test-a.txt" -e "$share/test-b.bin") $(echo "$dir" | tail -1)" = "2 $count file(s) in directory." ]
 (cd "$tmp" && webfile GET test-b.bin copy.bin)
 same_file() { cmp -s "$1" "$2" && [ "$(stat -c %Y "$1")" = "$(stat -c %Y "$2")" ]; }
-check "009 GET name destination writes the same bytes and last-write time" same_file "$share/test-b.bin" "$tmp/copy.bin"
+check "WebFileUtil GET name destination writes the same bytes and last-write time" same_file "$share/test-b.bin" "$tmp/copy.bin"
 (cd "$tmp" && webfile GET test-a.txt)
-check "009 GET name writes the file into the current folder" cmp -s "$share/test-a.txt" "$tmp/test-a.txt"
+check "WebFileUtil GET name writes the file into the current folder" cmp -s "$share/test-a.txt" "$tmp/test-a.txt"
 (cd "$tmp" && webfile GET test-ro.txt 2>/dev/null)
-check "009 GET of a read-only file" cmp -s "$share/test-ro.txt" "$tmp/test-ro.txt"
+check "WebFileUtil GET of a read-only file" cmp -s "$share/test-ro.txt" "$tmp/test-ro.txt"
 usage=$(webfile)
-check "009 no arguments print the usage and exit 64" [ $? = 64 -a -n "$(echo "$usage" | grep '^Usage:')" ]
-check "009 an unknown command prints the usage" [ -n "$(webfile PUT test-a.txt | grep '^Usage:')" ]
+check "WebFileUtil no arguments print the usage and exit 64" [ $? = 64 -a -n "$(echo "$usage" | grep '^Usage:')" ]
+check "WebFileUtil an unknown command prints the usage" [ -n "$(webfile PUT test-a.txt | grep '^Usage:')" ]
 
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
