@@ -28,10 +28,7 @@ namespace MonitorRequest
                 if (proxy == null) {
                     TcpChannel channel = new TcpChannel();
                     ChannelServices.RegisterChannel(channel);
-                    // The URI is built from ServicePort and a literal "ProcessMonitor", not
-                    // ServiceName, so changing ServiceName alone leaves clients pointing at the
-                    // old endpoint.
-                    proxy = (RequestServer)Activator.GetObject(typeof(RequestServer), "tcp://localhost:" + ServicePort + "/ProcessMonitor");
+                    proxy = (RequestServer)Activator.GetObject(typeof(RequestServer), "tcp://localhost:" + ServicePort + "/" + ServiceName);
                 }
 
                 return proxy;
