@@ -26,9 +26,7 @@ namespace TorteRo {
 		[WebMethod]
 		public override double InstantQuote(string symbol) {
 			// The quote is always zero for every symbol, including null or empty ones.
-			double quote = 0;
-
-			return quote;
+			return 0;
 		}
 	}
 }

@@ -66,10 +66,7 @@ namespace WebFileUtil
         private static void GetFile(string source, string destination)
         {
             WebDirectory service = new WebDirectory();
-            WebFile file = new WebFile();
-
-            // The returned object replaces the one created above.
-            file = service.GetFile(source);
+            WebFile file = service.GetFile(source);
             
             // Create the file.
             System.IO.FileStream fileStream = System.IO.File.Create(destination);
